@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class UICofig : MonoBehaviour
+{
+
+  void Start()
+  {
+
+  }
+
+  void Update()
+  {
+
+  }
+}
