@@ -2,7 +2,8 @@
 // GET /GD/RedBoard.txt and /GD/BlueBoard.txt answer the team's count as plain text; POST
 // /GD/RED.php and /GD/BLUE.php with form fields token and coins add coins to that team when the
 // token equals the one the server was started with, and answer 403 otherwise. Counts start at 0.
-// Usage: Scoreboard PORT TOKEN (listens on 127.0.0.1; the game reaches it through http_proxy).
+// Usage: Scoreboard PORT TOKEN. It answers requests for any host name, since the game reaches it
+// through the http_proxy setting pointed at 127.0.0.1:PORT with its own URLs unchanged.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -17,7 +18,7 @@ namespace Scoreboard
 		static void Main(string[] args)
 		{
 			Start(int.Parse(args[0]), args[1]);
-			Console.WriteLine("Scoreboard on 127.0.0.1:" + args[0]);
+			Console.WriteLine("Scoreboard on port " + args[0]);
 			Thread.Sleep(Timeout.Infinite);
 		}
 
@@ -25,7 +26,7 @@ namespace Scoreboard
 		{
 			var counts = new Dictionary<string, int> { { "Red", 0 }, { "Blue", 0 } };
 			var listener = new HttpListener();
-			listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
+			listener.Prefixes.Add("http://*:" + port + "/");
 			listener.Start();
 			new Thread(() =>
 			{
