@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -25,6 +26,16 @@ public abstract class GameTest : IDisposable
 	protected static T Add<T>(bool active = true) where T : Component
 	{
 		return Make(typeof(T).Name, active).AddComponent<T>();
+	}
+
+	/// <summary>Runs in a fresh folder holding Images/ and Music/, as the game expects.</summary>
+	protected static string Folder()
+	{
+		string dir = Path.Combine(Path.GetTempPath(), "flat-" + Guid.NewGuid().ToString("N"));
+		Directory.CreateDirectory(Path.Combine(dir, "Images"));
+		Directory.CreateDirectory(Path.Combine(dir, "Music"));
+		Directory.SetCurrentDirectory(dir);
+		return dir;
 	}
 
 	protected static AudioClip Clip(float seconds, string name = "clip")

@@ -20,16 +20,6 @@ public class PcTests : GameTest
 		return go.AddComponent<AudioSource>();
 	}
 
-	/// <summary>Runs in a fresh folder holding Images/ and Music/, as the game expects.</summary>
-	static string Folder()
-	{
-		string dir = Path.Combine(Path.GetTempPath(), "flat-" + Guid.NewGuid().ToString("N"));
-		Directory.CreateDirectory(Path.Combine(dir, "Images"));
-		Directory.CreateDirectory(Path.Combine(dir, "Music"));
-		Directory.SetCurrentDirectory(dir);
-		return dir;
-	}
-
 	static void Wav(string path, float seconds)
 	{
 		int n = (int)(8000 * seconds);
