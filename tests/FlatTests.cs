@@ -65,7 +65,7 @@ public class FlatTests : GameTest
 	}
 
 	[Fact]
-	public void Job5To9_CamerasListenerClockAndRainFollow()
+	public void Job5_CameraFollowsTheHead()
 	{
 		var head = Make("head");
 		var cam = Add<CameraScript>(false);
@@ -76,34 +76,46 @@ public class FlatTests : GameTest
 		Assert.InRange(cam.transform.position.y, 0.9f, 1.1f);
 		Host.Frame();
 		Assert.Equal(head.transform.position, cam.transform.position);
+	}
 
+	[Fact]
+	public void Job6_ListenerFollowsTheActiveCameraAndGlidesToThePc()
+	{
 		var listener = Add<AudioController>();
-		var pc = Make("pc");
-		pc.transform.position = new Vector3(10, 0, 0);
-		listener.mainCamera = cam.transform;
-		listener.pcCamera = pc.transform;
+		listener.mainCamera = Make("cam").transform;
+		listener.mainCamera.position = new Vector3(0, 2, 0);
+		listener.pcCamera = Make("pc").transform;
+		listener.pcCamera.position = new Vector3(10, 0, 0);
 		Host.Frame();
-		Assert.Equal(head.transform.position, listener.transform.position);
-		cam.gameObject.SetActive(false);
+		Assert.Equal(new Vector3(0, 2, 0), listener.transform.position);
+		listener.mainCamera.gameObject.SetActive(false);
 		Host.Frame(0.05f);
 		Assert.Equal(3f, listener.transform.position.x, 3);
+	}
 
+	[Fact]
+	public void Job7And8_SpinningCameraAndClockHand()
+	{
 		var spin = Add<CamScript>();
 		Host.Frame(1);
 		Assert.Equal(1f, spin.transform.eulerAngles.y, 2);
 		Host.PressKey(KeyCode.Space);
 		Host.Frame(0.5f);
 		Assert.Equal(46f, spin.transform.eulerAngles.y, 2);
-
 		var clock = Add<ClockTime>();
 		clock.speed = 30;
 		Host.Frame(0.5f);
 		Assert.Equal(15f, clock.transform.eulerAngles.x, 2);
+	}
 
+	[Fact]
+	public void Job9_RainSoundFollowsHeight()
+	{
 		var rain = Add<RainSoundFollow>();
-		rain.target = head.transform;
+		rain.target = Make("player").transform;
+		rain.target.position = new Vector3(0, 2, 0);
 		rain.transform.position = new Vector3(5, 0, 5);
-		Host.Frame();
+		Host.Frame(0.02f);
 		Assert.Equal(new Vector3(5, 2, 5), rain.transform.position);
 	}
 
@@ -601,14 +613,19 @@ public class FlatTests : GameTest
 		Assert.False(later._collider.enabled);
 	}
 
-	[Fact]
-	public void Job26To32_ForwardingHelpers()
+	static FileOpen App(GameObject window)
 	{
-		var window = Make("window", false);
 		var file = Make("file").AddComponent<FileOpen>();
 		file.file = window;
+		return file;
+	}
+
+	[Fact]
+	public void Job26_ForwardsANamedCallWithOrWithoutItsValue()
+	{
+		var window = Make("window", false);
 		var f = Make("forward").AddComponent<FindObject>();
-		f._object = file.gameObject;
+		f._object = App(window).gameObject;
 		f._functionName = "OpenFile";
 		f._functionValue = 993535;
 		f.SendMessage("Action");
@@ -621,7 +638,11 @@ public class FlatTests : GameTest
 		f.SendMessage("Action");
 		Host.Frame();
 		Assert.Equal(50f, ripple.RippleMaterial.GetFloat("_Amount"));
+	}
 
+	[Fact]
+	public void Job27_TeleportsWhatEntersTheTrigger()
+	{
 		var target = Make("spawn");
 		target.transform.position = new Vector3(9, 9, 9);
 		var tp = Make("teleport");
@@ -634,27 +655,36 @@ public class FlatTests : GameTest
 		bug.transform.position = Vector3.zero;
 		Host.Frame();
 		Assert.Equal(new Vector3(9, 9, 9), bug.transform.position);
+	}
 
+	[Fact]
+	public void Job30_EnablesAndDisablesAList()
+	{
 		var scripts = Make("scripts").AddComponent<MonoBehEditor>();
 		scripts.scripts = new Behaviour[] { Add<CamScript>(), Add<ClockTime>() };
 		scripts.AllDisable();
-		Assert.False(scripts.scripts[1].enabled);
+		Assert.False(scripts.scripts[0].enabled || scripts.scripts[1].enabled);
 		scripts.AllEnable();
-		Assert.True(scripts.scripts[0].enabled);
+		Assert.True(scripts.scripts[0].enabled && scripts.scripts[1].enabled);
+	}
 
+	[Fact]
+	public void Job31And32_ForwardsEnableDisableAndAnimationEvents()
+	{
+		var window = Make("window", false);
+		var file = App(window);
 		var send = Make("send", false).AddComponent<SendFunc>();
 		send._object = file.gameObject;
-		send.EnableFunction = "CloseFile";
-		send.DisableFunction = "OpenFile";
+		send.EnableFunction = "OpenFile";
+		send.DisableFunction = "CloseFile";
 		send.gameObject.SetActive(true);
-		Assert.False(window.activeSelf);
-		send.gameObject.SetActive(false);
 		Assert.True(window.activeSelf);
-
+		send.gameObject.SetActive(false);
+		Assert.False(window.activeSelf);
 		var anim = Make("anim").AddComponent<SendFuctionByAnimEvent>();
 		anim._object = file.gameObject;
-		anim.SendMessage("Action", "CloseFile");
-		Assert.False(window.activeSelf);
+		anim.SendMessage("Action", "OpenFile");
+		Assert.True(window.activeSelf);
 	}
 
 	[Fact]
@@ -706,10 +736,15 @@ public class FlatTests : GameTest
 	}
 
 	[Fact]
-	public void Job33And34_MouseOverLogAndLink()
+	public void Job33_MouseOverLogs()
 	{
 		Make("button").AddComponent<Btn>().SendMessage("OnMouseEnter");
 		Assert.Contains("Work", Host.Log);
+	}
+
+	[Fact]
+	public void Job34_OpensALink()
+	{
 		Make("credits").AddComponent<CreditsLinker>().SendMessage("LinkOpen", "https://example.org");
 		Assert.Contains("OpenURL: https://example.org", Host.Log);
 	}

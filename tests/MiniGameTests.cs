@@ -366,49 +366,82 @@ public class MiniGameTests : GameTest
 		Assert.True(Cursor.visible);
 	}
 
-	[Fact]
-	public void Job55To61_CameraEffectsPushValuesAndBlitAndFpsShows()
+	static T OnCamera<T>(System.Action<T> set) where T : Component
 	{
 		var cam = Make("camera", false);
 		cam.AddComponent<Camera>();
-		var grid = cam.AddComponent<GridingScript>();
-		grid.GridingMaterial = new Material((Shader)null);
-		grid.Size = 40;
-		var old = cam.AddComponent<OldScreenShaderScript>();
-		old.OldScreenMaterial = new Material((Shader)null);
-		var tape = cam.AddComponent<VideoTapeScript>();
-		tape.VideoTapeMaterial = new Material((Shader)null);
-		var ripple = cam.AddComponent<RippleScript>();
-		ripple.RippleMaterial = new Material((Shader)null);
-		var pixel = cam.AddComponent<PixelateScript>();
-		pixel.material = new Material((Shader)null);
-		cam.AddComponent<FPSCounter>();
-		var fps = cam.AddComponent<DrawFPS>();
-		fps.fps = Make("fps").AddComponent<Text>();
+		var effect = cam.AddComponent<T>();
+		set(effect);
 		cam.SetActive(true);
-		ripple.transform.position = new Vector3(0.3f, 0.6f, 0);
-		ripple.Action(0);
 		Host.Frame(0.016f);
-		Assert.Equal(40f, grid.GridingMaterial.GetFloat("_Size"));
-		Assert.Equal(20f, old.OldScreenMaterial.GetFloat("_ScratchesMult"));
-		Assert.Equal(0.5f, tape.VideoTapeMaterial.GetFloat("_Speed"));
-		Assert.Equal(50f, ripple.RippleMaterial.GetFloat("_Amount"));
-		Assert.Equal(0.6f, ripple.RippleMaterial.GetFloat("_CenterY"));
-		Assert.Equal(new Vector3(1, 0.5625f, 0), pixel.material.GetVector("_AspectRatioMultiplier"));
-		Assert.Equal(64, pixel.material.GetInt("_PixelDensity"));
-		Assert.Same(pixel.material, Graphics.LastBlit);
-		Assert.Equal("62", fps.fps.text);
-		Assert.Contains("Dev build - fps: 62", GUI.Labels);
-		Host.Frame();
-		Assert.Equal(45f, ripple.RippleMaterial.GetFloat("_Amount"), 3);
-		Screen.width = 1080;
-		Screen.height = 1920;
-		cam.GetComponent<Camera>().enabled = false;
+		return effect;
+	}
+
+	[Fact]
+	public void Job55_GridPushesItsValuesAndBlits()
+	{
+		var g = OnCamera<GridingScript>(e => { e.GridingMaterial = new Material((Shader)null); e.Size = 40; e.Intensivity = 0.3f; });
+		Assert.Equal(40f, g.GridingMaterial.GetFloat("_Size"));
+		Assert.Equal(0.3f, g.GridingMaterial.GetFloat("_Intensivity"));
+		Assert.Same(g.GridingMaterial, Graphics.LastBlit);
+		g.GetComponent<Camera>().enabled = false;
 		Host.Frame();
 		Assert.Null(Graphics.LastBlit);
-		cam.GetComponent<Camera>().enabled = true;
+	}
+
+	[Fact]
+	public void Job56_OldScreenPushesItsValuesAndBlits()
+	{
+		var o = OnCamera<OldScreenShaderScript>(e => e.OldScreenMaterial = new Material((Shader)null));
+		Assert.Equal(-0.5f, o.OldScreenMaterial.GetFloat("_FishEye"));
+		Assert.Equal(20f, o.OldScreenMaterial.GetFloat("_ScratchesMult"));
+		Assert.Same(o.OldScreenMaterial, Graphics.LastBlit);
+	}
+
+	[Fact]
+	public void Job57_PixelateFollowsTheScreenShape()
+	{
+		var p = OnCamera<PixelateScript>(e => e.material = new Material((Shader)null));
+		Assert.Equal(new Vector3(1, 0.5625f, 0), p.material.GetVector("_AspectRatioMultiplier"));
+		Assert.Equal(64, p.material.GetInt("_PixelDensity"));
+		Assert.Same(p.material, Graphics.LastBlit);
+		Screen.width = 1080;
+		Screen.height = 1920;
 		Host.Frame();
-		Assert.Equal(new Vector3(0.5625f, 1, 0), pixel.material.GetVector("_AspectRatioMultiplier"));
+		Assert.Equal(new Vector3(0.5625f, 1, 0), p.material.GetVector("_AspectRatioMultiplier"));
+	}
+
+	[Fact]
+	public void Job58_RippleStartsFullAndFades()
+	{
+		var r = OnCamera<RippleScript>(e => e.RippleMaterial = new Material((Shader)null));
+		r.transform.position = new Vector3(0.3f, 0.6f, 0);
+		r.Action(0);
+		Host.Frame();
+		Assert.Equal(50f, r.RippleMaterial.GetFloat("_Amount"));
+		Assert.Equal(0.6f, r.RippleMaterial.GetFloat("_CenterY"));
+		Host.Frame();
+		Assert.Equal(45f, r.RippleMaterial.GetFloat("_Amount"), 3);
+		Assert.Same(r.RippleMaterial, Graphics.LastBlit);
+	}
+
+	[Fact]
+	public void Job59_VideoTapePushesItsValuesAndBlits()
+	{
+		var v = OnCamera<VideoTapeScript>(e => { e.VideoTapeMaterial = new Material((Shader)null); e.Intensivity = 0.05f; });
+		Assert.Equal(0.05f, v.VideoTapeMaterial.GetFloat("_Intensivity"));
+		Assert.Equal(0.5f, v.VideoTapeMaterial.GetFloat("_Speed"));
+		Assert.Same(v.VideoTapeMaterial, Graphics.LastBlit);
+	}
+
+	[Fact]
+	public void Job60And61_FpsTextAndLabel()
+	{
+		var fps = OnCamera<DrawFPS>(e => e.fps = Make("fps").AddComponent<Text>());
+		fps.gameObject.AddComponent<FPSCounter>();
+		Host.Frame(0.016f);
+		Assert.Equal("62", fps.fps.text);
+		Assert.Contains("Dev build - fps: 62", GUI.Labels);
 	}
 
 	[Fact]
