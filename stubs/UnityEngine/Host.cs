@@ -12,7 +12,6 @@
 //   Host.Log                 what Debug.Log, LogError, Application.OpenURL and Quit printed.
 //   Host.Reset()             start afresh: no objects, time 0, no input, empty PlayerPrefs.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;

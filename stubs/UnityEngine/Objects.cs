@@ -278,10 +278,9 @@ namespace UnityEngine
 			}
 		}
 
-		Vector3 lossyScale { get { return parentTransform == null ? localScale : Vector3.Scale(parentTransform.lossyScale, localScale); } }
+		internal Vector3 lossyScale { get { return parentTransform == null ? localScale : Vector3.Scale(parentTransform.lossyScale, localScale); } }
 
 		internal Vector3 TransformPoint(Vector3 p) { return position + rotation * Vector3.Scale(lossyScale, p); }
-		internal Vector3 WorldScale { get { return lossyScale; } }
 
 		public Vector3 position
 		{

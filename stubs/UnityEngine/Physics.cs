@@ -116,7 +116,7 @@ namespace UnityEngine
 
 		internal static void Bounds(Behaviour c, out Vector3 min, out Vector3 max)
 		{
-			Vector3 s = c.transform.WorldScale, center, size;
+			Vector3 s = c.transform.lossyScale, center, size;
 			if (c is BoxCollider) { center = ((BoxCollider)c).center; size = ((BoxCollider)c).size; }
 			else { center = ((BoxCollider2D)c).offset; size = ((BoxCollider2D)c).size; }
 			Vector3 half = Vector3.Scale(size, s) / 2;
