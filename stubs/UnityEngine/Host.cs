@@ -95,7 +95,7 @@ namespace UnityEngine
 					routines.Remove(c);
 			Each("LateUpdate");
 			Graphics.LastBlit = null;
-			foreach (Camera cam in Behaviours<Camera>())
+			foreach (Camera cam in Active<Camera>())
 				if (cam.isActiveAndEnabled)
 					foreach (MonoBehaviour m in cam.gameObject.components.OfType<MonoBehaviour>().ToArray())
 						if (m.started && m.isActiveAndEnabled) Call(m, "OnRenderImage", null, null);
@@ -104,14 +104,15 @@ namespace UnityEngine
 			Input.EndFrame();
 		}
 
-		static IEnumerable<T> Behaviours<T>() where T : Component
+		/// <summary>The components of type T on active objects, as they are now.</summary>
+		internal static T[] Active<T>() where T : Component
 		{
-			return objects.ToArray().Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<T>().ToArray());
+			return objects.ToArray().Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<T>()).ToArray();
 		}
 
 		static IEnumerable<MonoBehaviour> Behaviours(bool started)
 		{
-			return Behaviours<MonoBehaviour>().Where(m => !started || m.started);
+			return Active<MonoBehaviour>().Where(m => !started || m.started);
 		}
 
 		static void Each(string message)

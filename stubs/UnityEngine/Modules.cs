@@ -159,7 +159,7 @@ namespace UnityEngine.AI
 
 		internal static void StepAll(float dt)
 		{
-			foreach (NavMeshAgent a in Host.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<NavMeshAgent>()).ToArray())
+			foreach (NavMeshAgent a in Host.Active<NavMeshAgent>())
 			{
 				Vector3 from = a.transform.position;
 				if (a.enabled && a.destination.HasValue && Vector3.Distance(from, a.destination.Value) > a.stoppingDistance)

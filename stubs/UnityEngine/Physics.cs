@@ -109,9 +109,9 @@ namespace UnityEngine
 
 		internal static void Clear() { touching.Clear(); }
 
-		static IEnumerable<T> Live<T>() where T : Behaviour
+		internal static IEnumerable<T> Live<T>() where T : Behaviour
 		{
-			return Host.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<T>()).Where(c => c.enabled).ToArray();
+			return Host.Active<T>().Where(c => c.enabled).ToArray();
 		}
 
 		internal static void Bounds(Behaviour c, out Vector3 min, out Vector3 max)
@@ -178,14 +178,14 @@ namespace UnityEngine
 		/// trigger overlaps that start or stop send OnTriggerEnter/Exit (2D: OnTriggerEnter2D) to both.</summary>
 		internal static void Step(float dt)
 		{
-			foreach (Rigidbody rb in Host.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Rigidbody>()).ToArray())
+			foreach (Rigidbody rb in Host.Active<Rigidbody>())
 				if (!rb.isKinematic)
 				{
 					rb.transform.position += rb.velocity * dt;
 					if (!rb.freezeRotation && rb.angularVelocity != Vector3.zero)
 						rb.rotation = Quaternion.AngleAxis(rb.angularVelocity.magnitude * dt * Mathf.Rad2Deg, rb.angularVelocity) * rb.rotation;
 				}
-			foreach (HingeJoint j in Host.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<HingeJoint>()).ToArray())
+			foreach (HingeJoint j in Host.Active<HingeJoint>())
 				j.Step(dt);
 			var now = new HashSet<KeyValuePair<Behaviour, Behaviour>>();
 			Overlaps(Live<Collider>().Cast<Behaviour>().ToArray(), now);
@@ -227,7 +227,7 @@ namespace UnityEngine
 			var hit = new RaycastHit2D();
 			float best = float.PositiveInfinity;
 			Vector3 dir = ((Vector3)direction).normalized;
-			foreach (BoxCollider2D c in Host.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<BoxCollider2D>()).Where(c => c.enabled).ToArray())
+			foreach (BoxCollider2D c in Physics.Live<BoxCollider2D>())
 			{
 				Vector3 min, max;
 				float t;
