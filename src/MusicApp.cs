@@ -92,9 +92,8 @@ public class MusicApp : MonoBehaviour
     void SetName()
     {
         TrackLengh.text = state + " / " + (Clips.Count - 1);
-        // Strips the folder prefix joined with a backslash, so the title is clean only where paths
-        // use that separator.
-        string _final = Files[state].Replace(_path + "\\", string.Empty);
+        // Strips the folder prefix joined with the platform's path separator.
+        string _final = Files[state].Replace(_path + Path.DirectorySeparatorChar, string.Empty);
 
         if (_final.Contains(".ogg")) { CurrentTitle.text = _final.Replace(".ogg", string.Empty).ToString(); }
         else if (_final.Contains(".wav")) { CurrentTitle.text = _final.Replace(".wav", string.Empty).ToString(); }

@@ -301,14 +301,16 @@ public class FlatTests : GameTest
 		Assert.Equal(60f, g.transform.eulerAngles.y, 1);
 		Assert.Equal("true", PlayerPrefs.GetString("gateisOpen"));
 
-		var restored = Gate("gate");
-		Assert.InRange(restored.transform.eulerAngles.y, PlayerPrefs.GetFloat("gaterotY"), PlayerPrefs.GetFloat("gaterotY") + 1.3f);
-		Assert.Equal(60f, restored.GetComponent<HingeJoint>().motor.targetVelocity);
-		Object.Destroy(restored.gameObject);
-
 		g.SendMessage("Action");
 		g.SendMessage("Door");
+		Host.Run(0.35f);
+		var restored = Gate("gate");
+		Assert.InRange(restored.transform.eulerAngles.y, PlayerPrefs.GetFloat("gaterotY") - 2, PlayerPrefs.GetFloat("gaterotY"));
+		Assert.Equal(-90f, restored.GetComponent<HingeJoint>().motor.targetVelocity);
 		Host.Run(1.5f);
+		Assert.True(restored.GetComponent<Rigidbody>().freezeRotation);
+		Assert.Equal(0f, restored.transform.localRotation.eulerAngles.y, 1);
+		Object.Destroy(restored.gameObject);
 		Assert.True(rb.freezeRotation);
 		Assert.Equal(0f, g.transform.localRotation.eulerAngles.y, 1);
 		g.SendMessage("Action");

@@ -69,6 +69,7 @@ public class MiniGameTests : GameTest
 		g.player = player.gameObject;
 		g.enemies = enemies.Select(e => e.gameObject).ToArray();
 		g.scoreText = Make("score").AddComponent<Text>();
+		foreach (mEnemy e in enemies) e.transform.parent = g.transform;
 		g.gameObject.SetActive(true);
 		return g;
 	}
@@ -87,6 +88,7 @@ public class MiniGameTests : GameTest
 		Host.Run(0.5f);
 		Host.SetAxis("Horizontal", 0);
 		Assert.InRange(player.transform.position.x, 1.8f, 2.1f);
+		Assert.True(Vector3.Dot(enemy.transform.forward, enemy.GetComponent<NavMeshAgent>().velocity) > 0);
 		Click("Jump");
 		Host.Run(0.15f);
 		Assert.True(player.particle.isPlaying);
@@ -111,6 +113,9 @@ public class MiniGameTests : GameTest
 		Assert.Equal("0", g.scoreText.text);
 		Assert.True(player.gameObject.activeSelf && enemy.gameObject.activeSelf);
 		Assert.Equal(Vector3.one, enemy._healthBar.localScale);
+		int shots = enemy.shotAnimator.GetTrigger("Shot");
+		Host.Run(5);
+		Assert.InRange(enemy.shotAnimator.GetTrigger("Shot") - shots, 1, 3);
 	}
 
 	[Fact]

@@ -357,12 +357,12 @@ public class PcTests : GameTest
 		int a = m.Files.FindIndex(f => f.EndsWith("a.wav"));
 		Assert.Equal(2f, m.Clips[a].length, 3);
 		m.PlayNextSong(a);
-		Assert.EndsWith("a", m.CurrentTitle.text);
+		Assert.Equal("a", m.CurrentTitle.text);
 		Assert.True(m.PauseObject.activeSelf);
 		Host.Run(1.2f);
 		Assert.Equal("0:01 / 0:02", m.CurrentTime.text);
 		Host.Run(1.2f);
-		Assert.EndsWith("b", m.CurrentTitle.text);
+		Assert.Equal("b", m.CurrentTitle.text);
 		Assert.Equal("0:00 / 1:05", m.CurrentTime.text);
 		m.PlayPause(0);
 		Assert.True(m.PlayObject.activeSelf);

@@ -169,13 +169,20 @@ namespace UnityEngine
 	{
 		public Texture2D(int width, int height) { this.width = width; this.height = height; }
 
-		/// <summary>Decodes the picture and takes its real size.</summary>
+		/// <summary>Decodes the picture and takes its real size; bytes it can't decode leave it as it was.</summary>
 		public bool LoadImage(byte[] data)
 		{
-			using (var image = new System.Drawing.Bitmap(new MemoryStream(data)))
+			try
 			{
-				width = image.Width;
-				height = image.Height;
+				using (var image = new System.Drawing.Bitmap(new MemoryStream(data)))
+				{
+					width = image.Width;
+					height = image.Height;
+				}
+			}
+			catch (ArgumentException)
+			{
+				return false;
 			}
 			return true;
 		}

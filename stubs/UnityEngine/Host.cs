@@ -278,10 +278,14 @@ namespace UnityEngine
 	public static class Application
 	{
 		public static void OpenURL(string url) { Debug.Print("OpenURL: " + url); }
-		public static void Quit() { Debug.Print("Application.Quit"); }
+		public static void Quit()
+		{
+			PlayerPrefs.Save();
+			Debug.Print("Application.Quit");
+		}
 	}
 
-	/// <summary>Held in memory; Save() writes PlayerPrefs.txt in the working directory, read by the next run.</summary>
+	/// <summary>Held in memory; Save() and Application.Quit write PlayerPrefs.txt in the working directory, read by the next run.</summary>
 	public static class PlayerPrefs
 	{
 		const string FileName = "PlayerPrefs.txt";

@@ -144,7 +144,8 @@ namespace UnityEngine
 
 namespace UnityEngine.AI
 {
-	/// <summary>Each frame moves toward its destination at speed until within stoppingDistance.</summary>
+	/// <summary>Each frame moves toward its destination at speed until within stoppingDistance, turning
+	/// toward its movement at angularSpeed degrees a second.</summary>
 	public class NavMeshAgent : Behaviour
 	{
 		Vector3? destination;
@@ -165,6 +166,9 @@ namespace UnityEngine.AI
 				if (a.enabled && a.destination.HasValue && Vector3.Distance(from, a.destination.Value) > a.stoppingDistance)
 					a.transform.position = Vector3.MoveTowards(from, a.destination.Value, a.speed * dt);
 				a.velocity = (a.transform.position - from) / dt;
+				Vector3 run = new Vector3(a.velocity.x, 0, a.velocity.z);
+				if (run != Vector3.zero)
+					a.transform.rotation = Quaternion.RotateTowards(a.transform.rotation, Quaternion.LookRotation(run), a.angularSpeed * dt);
 			}
 		}
 	}

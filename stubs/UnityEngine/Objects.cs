@@ -25,10 +25,13 @@ namespace UnityEngine
 		public static bool operator ==(Object a, Object b) { return Alive(a) || Alive(b) ? ReferenceEquals(a, b) : true; }
 		public static bool operator !=(Object a, Object b) { return !(a == b); }
 
+		/// <summary>Sends OnDisable to live behaviours, then OnDestroy to awoken ones; their Invokes are dropped.</summary>
 		public static void Destroy(Object obj)
 		{
 			if (!Alive(obj)) return;
 			GameObject go = obj as GameObject;
+			foreach (MonoBehaviour m in go != null ? go.components.OfType<MonoBehaviour>().ToArray() : new[] { obj as MonoBehaviour })
+				if (m != null) m.Destroyed();
 			if (go != null)
 			{
 				foreach (Transform child in go.transform.children.ToArray()) Destroy(child.gameObject);
@@ -49,7 +52,8 @@ namespace UnityEngine
 			return null;
 		}
 
-		/// <summary>Copies the object, its children and components; references to its own parts point at the copy's.</summary>
+		/// <summary>Copies the object, its children and components, each with its own collections; references to
+		/// its own parts point at the copy's.</summary>
 		public static T Instantiate<T>(T original, Transform parent) where T : Object
 		{
 			GameObject source = original is Component ? ((Component)(object)original).gameObject : (GameObject)(object)original;
@@ -71,7 +75,7 @@ namespace UnityEngine
 			{
 				Component cc = (Component)c.MemberwiseClone();
 				cc.id = ++lastId;
-				if (cc is MonoBehaviour) ((MonoBehaviour)cc).awoken = ((MonoBehaviour)cc).started = false;
+				if (cc is MonoBehaviour) ((MonoBehaviour)cc).awoken = ((MonoBehaviour)cc).started = ((MonoBehaviour)cc).live = false;
 				map[c] = cc;
 				copy.components.Add(cc);
 			}
@@ -103,6 +107,8 @@ namespace UnityEngine
 							if (a[i] != null && map.TryGetValue(a[i], out target)) a[i] = target;
 						f.SetValue(o, a);
 					}
+					else if (v is ICollection && !(v is Array))
+						f.SetValue(o, Activator.CreateInstance(v.GetType(), v));
 				}
 		}
 	}
@@ -141,10 +147,11 @@ namespace UnityEngine
 		{
 			foreach (Component c in components.ToArray())
 			{
+				if (on && c is HingeJoint) ((HingeJoint)c).rest = c.transform.localRotation;
 				MonoBehaviour m = c as MonoBehaviour;
 				if (m == null) continue;
 				if (on) m.Wake();
-				else if (m.awoken && m.enabled) Host.Call(m, "OnDisable");
+				else m.Sleep();
 			}
 			if (!on) Host.StopRoutines(this);
 			foreach (Transform child in transform.children.ToArray())
@@ -202,7 +209,11 @@ namespace UnityEngine
 				if (isEnabled == value) return;
 				isEnabled = value;
 				MonoBehaviour m = this as MonoBehaviour;
-				if (m != null && m.awoken && gameObject.activeInHierarchy) Host.Call(m, value ? "OnEnable" : "OnDisable");
+				if (m != null && m.awoken)
+				{
+					if (value) m.Wake();
+					else m.Sleep();
+				}
 			}
 		}
 
@@ -220,8 +231,9 @@ namespace UnityEngine
 
 	public class MonoBehaviour : Behaviour
 	{
-		internal bool awoken, started;
+		internal bool awoken, started, live;
 
+		/// <summary>Awake once, then OnEnable once for each time it becomes active and enabled.</summary>
 		internal void Wake()
 		{
 			if (!awoken)
@@ -229,7 +241,24 @@ namespace UnityEngine
 				awoken = true;
 				Host.Call(this, "Awake");
 			}
-			if (enabled && gameObject.activeInHierarchy) Host.Call(this, "OnEnable");
+			if (enabled && gameObject.activeInHierarchy && !live)
+			{
+				live = true;
+				Host.Call(this, "OnEnable");
+			}
+		}
+
+		internal void Sleep()
+		{
+			if (!live) return;
+			live = false;
+			Host.Call(this, "OnDisable");
+		}
+
+		internal void Destroyed()
+		{
+			Sleep();
+			if (awoken) Host.Call(this, "OnDestroy");
 		}
 
 		/// <summary>Runs at once up to the first yield; the rest runs after each frame's Update.</summary>
@@ -247,7 +276,7 @@ namespace UnityEngine
 
 		public void Invoke(string methodName, float time)
 		{
-			Host.invokes.Add(new KeyValuePair<float, Action>(Time.time + time, () => Host.Call(this, methodName)));
+			Host.invokes.Add(new KeyValuePair<float, Action>(Time.time + time, () => { if (!destroyed) Host.Call(this, methodName); }));
 		}
 	}
 

@@ -83,14 +83,25 @@ namespace UnityEngine
 	}
 
 	/// <summary>Turns its body about axis at the motor's targetVelocity (degrees per second) while the
-	/// body's rotation is free, within limits when useLimits is set.</summary>
+	/// body's rotation is free, within limits when useLimits is set. The angle is measured from the
+	/// rest pose, the body's rotation when its object was activated.</summary>
 	public class HingeJoint : Component
 	{
+		internal Quaternion rest = Quaternion.identity;
 		public JointMotor motor;
 		public JointLimits limits;
 		public bool useLimits;
 		public Vector3 axis = Vector3.up;
-		public float angle { get; private set; }
+
+		public float angle
+		{
+			get
+			{
+				Quaternion q = Quaternion.Inverse(rest) * transform.localRotation;
+				float a = 2 * Mathf.Atan2(Vector3.Dot(new Vector3(q.x, q.y, q.z), axis.normalized), q.w) * Mathf.Rad2Deg;
+				return a > 180 ? a - 360 : a < -180 ? a + 360 : a;
+			}
+		}
 
 		internal void Step(float dt)
 		{
@@ -98,8 +109,7 @@ namespace UnityEngine
 			if (rb == null || rb.freezeRotation || rb.isKinematic) return;
 			float next = angle + motor.targetVelocity * dt;
 			if (useLimits) next = Mathf.Clamp(next, limits.min, limits.max);
-			transform.localRotation = transform.localRotation * Quaternion.AngleAxis(next - angle, axis);
-			angle = next;
+			transform.localRotation = rest * Quaternion.AngleAxis(next, axis);
 		}
 	}
 
