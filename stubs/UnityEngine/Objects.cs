@@ -30,16 +30,19 @@ namespace UnityEngine
 		{
 			if (!Alive(obj)) return;
 			GameObject go = obj as GameObject;
-			foreach (MonoBehaviour m in go != null ? go.components.OfType<MonoBehaviour>().ToArray() : new[] { obj as MonoBehaviour })
-				if (m != null) m.Destroyed();
 			if (go != null)
 			{
+				foreach (MonoBehaviour m in go.components.OfType<MonoBehaviour>().ToArray()) m.Destroyed();
 				foreach (Transform child in go.transform.children.ToArray()) Destroy(child.gameObject);
 				Host.StopRoutines(go);
 				foreach (Component c in go.components) c.destroyed = true;
 				Host.objects.Remove(go);
 			}
-			else if (obj is Component) ((Component)obj).gameObject.components.Remove((Component)obj);
+			else if (obj is Component)
+			{
+				if (obj is MonoBehaviour) ((MonoBehaviour)obj).Destroyed();
+				((Component)obj).gameObject.components.Remove((Component)obj);
+			}
 			obj.destroyed = true;
 		}
 
