@@ -133,6 +133,7 @@ public class BugClicker : MonoBehaviour
             // this kill.
             StartCoroutine(LoadRed());
         }
+        www.Dispose();
     }
 
     IEnumerator LoadRed()
@@ -141,9 +142,8 @@ public class BugClicker : MonoBehaviour
         {
             
             yield return webRequest.SendWebRequest();
-            // Only network errors are caught here, so an HTTP error page body would be shown as
-            // the score.
-            if (webRequest.isNetworkError)
+            // An HTTP error page is not a score, so it shows the error too.
+            if (webRequest.isNetworkError || webRequest.isHttpError)
             {
                 RedScore.text = "Connection error, please try later!".ToString();
             }
@@ -171,6 +171,7 @@ public class BugClicker : MonoBehaviour
         {
             StartCoroutine(LoadBlue());
         }
+        www.Dispose();
     }
 
     IEnumerator LoadBlue()
@@ -179,7 +180,7 @@ public class BugClicker : MonoBehaviour
         {
             
             yield return webRequest.SendWebRequest();
-            if (webRequest.isNetworkError)
+            if (webRequest.isNetworkError || webRequest.isHttpError)
             {
                 BlueScore.text = "Connection error, please try later!".ToString();
             }

@@ -34,7 +34,7 @@ public class CamShaker : MonoBehaviour {
 			float x = Random.Range(-1f, 1f) * _magnitude;
             float z = Random.Range(-1f, 1f) * _magnitude;
 
-            transform.localPosition = new Vector3(x, y, z);
+            transform.localPosition = _defaultPos + new Vector3(x, y, z);
 			
 			_elapsed += Time.deltaTime;
 			

@@ -100,7 +100,7 @@ public class Controller : MonoBehaviour
 				//Turn the camera up and down
 				if(_looker != 0)
 				{
-					_cam.transform.localEulerAngles = new Vector3(-_looker,_cam.rotation.y, _cam.rotation.z);
+					_cam.transform.localEulerAngles = new Vector3(-_looker,_cam.localEulerAngles.y, _cam.localEulerAngles.z);
 					
 				}
 

@@ -23,10 +23,10 @@ public class ImagesGet : MonoBehaviour {
 
     private void Start()
     {
-        // GetFiles throws if the Images folder does not exist.
-        string[] files = Directory.GetFiles(Directory.GetCurrentDirectory() + "/Images");
-
         _path = Directory.GetCurrentDirectory() + "/Images";
+
+        // A missing Images folder counts as an empty one.
+        string[] files = Directory.Exists(_path) ? Directory.GetFiles(_path) : new string[0];
 
         if (files.Length == 0)
         {

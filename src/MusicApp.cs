@@ -12,6 +12,7 @@ public class MusicApp : MonoBehaviour
 {
     private AudioSource aSource;
     public AudioClip Clip;
+    private Coroutine autoPlay;
 
     private bool Pause = true;
 
@@ -45,11 +46,12 @@ public class MusicApp : MonoBehaviour
 
     void GetMusic()
     {
-        string[] gottenFiles = Directory.GetFiles(Directory.GetCurrentDirectory() + "/Music");
         _path = Directory.GetCurrentDirectory() + "/Music";
+        // A missing Music folder counts as an empty one.
+        string[] gottenFiles = Directory.Exists(_path) ? Directory.GetFiles(_path) : new string[0];
 
-        // With no files at all the app icon is hidden; a folder holding only other file types
-        // still leaves it visible with an empty clip list.
+        // With no files at all, or none that plays, the app icon is hidden, so play is never
+        // reached with an empty clip list.
         if (gottenFiles.Length == 0)
         {
             MusicAppIcon.SetActive(false);
@@ -62,15 +64,17 @@ public class MusicApp : MonoBehaviour
             if (gottenFiles[i].EndsWith(".wav"))
             {
                 Files.Add(gottenFiles[i]);
-                Clips.Add(new WWW(gottenFiles[i]).GetAudioClip(false, true, AudioType.WAV));
+                Clips.Add(new WWW("file://" + gottenFiles[i]).GetAudioClip(false, true, AudioType.WAV));
             }
 
             if (gottenFiles[i].EndsWith(".ogg"))
             {
                 Files.Add(gottenFiles[i]);
-                Clips.Add(new WWW(gottenFiles[i]).GetAudioClip(false, true, AudioType.OGGVORBIS));
+                Clips.Add(new WWW("file://" + gottenFiles[i]).GetAudioClip(false, true, AudioType.OGGVORBIS));
             }
         }
+
+        if (Clips.Count == 0) { MusicAppIcon.SetActive(false); }
     }
 
     public void PlaySong(int _listIndex)
@@ -79,7 +83,9 @@ public class MusicApp : MonoBehaviour
         aSource.clip = Clip;
         aSource.Play();
         Pause = false;
-        StartCoroutine(AutoPlay());
+        // Only the newest track's AutoPlay may advance, so a finished track steps once.
+        if (autoPlay != null) StopCoroutine(autoPlay);
+        autoPlay = StartCoroutine(AutoPlay());
         PlayObject.SetActive(false);
         PauseObject.SetActive(true);
         // Length comes from Clips[state], not the requested index; the two agree only because
@@ -105,9 +111,9 @@ public class MusicApp : MonoBehaviour
 
     public void PlayPause(int _x)
     {
-        // When nothing is playing (first press, or after the track ended), this restarts the
-        // current track instead of toggling.
-        if (!aSource.isPlaying)
+        // When nothing is playing or paused (first press, or after the track ended), this
+        // restarts the current track instead of toggling; a paused track keeps its time.
+        if (!aSource.isPlaying && aSource.time == 0)
         {
             PlayNextSong(0);
             danceAnimator.SetBool("isDance", true);
@@ -115,11 +121,12 @@ public class MusicApp : MonoBehaviour
 
         else
         {
-            // Pause is flipped before Stop so AutoPlay sees it set and does not skip ahead.
+            // Pause is flipped before pausing the source so AutoPlay sees it set and does not skip
+            // ahead.
             Pause = !Pause;
             if (Pause)
             {
-                aSource.Stop();
+                aSource.Pause();
                 PlayObject.SetActive(true);
                 PauseObject.SetActive(false);
                 danceAnimator.SetBool("isDance", false);
@@ -127,6 +134,8 @@ public class MusicApp : MonoBehaviour
             else
             {
                 aSource.Play();
+                if (autoPlay != null) StopCoroutine(autoPlay);
+                autoPlay = StartCoroutine(AutoPlay());
                 PlayObject.SetActive(false);
                 PauseObject.SetActive(true);
                 danceAnimator.SetBool("isDance", true);
@@ -152,8 +161,8 @@ public class MusicApp : MonoBehaviour
 
     IEnumerator AutoPlay()
     {
-        // Stop also ends isPlaying, so advancing is gated on Pause rather than on the track
-        // finishing.
+        // Stop and Pause also end isPlaying, so advancing is gated on Pause rather than on the
+        // track finishing.
         yield return new WaitWhile(() => aSource.isPlaying);
         if (!Pause) PlayNextSong(1);
     }

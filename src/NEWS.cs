@@ -39,7 +39,8 @@ public class NEWS : MonoBehaviour
 
     public void StartNews(){
         active = true;
-        // Calling StartNews again while running starts a second loop alongside the first.
+        // Ends any loop still running, so a stop and a quick start leave only one.
+        StopAllCoroutines();
         StartCoroutine(TalkNEWS());
     }
 

@@ -27,12 +27,11 @@ public class backgroundImage : MonoBehaviour
         // value is missing.
         _path = Registry.GetValue("HKEY_CURRENT_USER\\Control Panel\\Desktop", "Wallpaper", string.Empty).ToString();
 
-        if (_path != string.Empty)
+        // LoadImage resizes the texture to the image's own size. 1280x720 is only the starting
+        // size. A wallpaper file that is gone or can't be decoded gives the default texture.
+        var tex = new Texture2D(1280, 720);
+        if (_path != string.Empty && File.Exists(_path) && tex.LoadImage(File.ReadAllBytes(_path)))
         {
-            // LoadImage resizes the texture to the image's own size. 1280x720 is only the starting
-            // size.
-            var tex = new Texture2D(1280, 720);
-            tex.LoadImage(File.ReadAllBytes(_path));
 			
             for (int i = 0; i < _render.Length;i++){
                 _render[i].material.mainTexture = tex;

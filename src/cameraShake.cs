@@ -4,7 +4,7 @@ using System.Collections;
 public class cameraShake : MonoBehaviour
 {
     /// <summary>
-    /// Jitters around the local origin in x and y, not around the start position; only z is kept.
+    /// Jitters around the start position in x and y; z is kept.
     /// </summary>
     public IEnumerator Shake(float _duration, float _magnitude)
     {
@@ -16,7 +16,7 @@ public class cameraShake : MonoBehaviour
             float y = Random.Range(-1f, 1f) * _magnitude;
             float x = Random.Range(-1f, 1f) * _magnitude;
 
-            transform.localPosition = new Vector3(x, y, _defaultPos.z);
+            transform.localPosition = new Vector3(_defaultPos.x + x, _defaultPos.y + y, _defaultPos.z);
 
             _elapsed += Time.deltaTime;
 

@@ -100,9 +100,8 @@ public class fController : MonoBehaviour
             if (Input.GetButtonDown("Jump")) {
                 isDrag = false;
                 pigRB.isKinematic = false;
-                // The impulse is scaled by the frame time, so throw strength changes with frame
-                // rate: at 60 fps it is 750/60 = 12.5.
-                pigRB.AddForce(transform.forward * 750 * Time.deltaTime, ForceMode.Impulse);
+                // A fixed impulse of 750/60 = 12.5, so the throw is as strong at any frame rate.
+                pigRB.AddForce(transform.forward * 750 / 60, ForceMode.Impulse);
                 pogCollider.isTrigger = false;
                 pigRB = null;
                 pogCollider = null;
@@ -135,7 +134,7 @@ public class fController : MonoBehaviour
         if (isDrag) {
             isDrag = false;
             pigRB.isKinematic = false;
-            pigRB.AddForce(transform.forward * 750 * Time.deltaTime, ForceMode.Impulse);
+            pigRB.AddForce(transform.forward * 750 / 60, ForceMode.Impulse);
             pogCollider.isTrigger = false;
             pigRB = null;
             pogCollider = null;
@@ -152,9 +151,8 @@ public class fController : MonoBehaviour
             // 57.29578 converts radians to degrees; Atan2(x, z) gives 0 for forward input and 90
             // for right.
             r_angle = Mathf.Atan2(_horizontal, _vertical) * 57.29578f;
-            // Uses the quaternion x and z components, not Euler angles; with only yaw applied they
-            // stay 0.
-            y_rotation = Quaternion.Euler(transform.rotation.x, r_angle, transform.rotation.z);
+            // Keeps the body's pitch and roll as Euler angles and turns only the yaw.
+            y_rotation = Quaternion.Euler(transform.eulerAngles.x, r_angle, transform.eulerAngles.z);
             rb.rotation = Quaternion.Lerp(transform.rotation, y_rotation, rotation_speed * Time.deltaTime);
         }
     }

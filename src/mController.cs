@@ -143,7 +143,7 @@ public class mController : MonoBehaviour
         {
             // Atan2(x, z) measures yaw from +Z. Pure right input (1,0) gives 90 degrees.
             r_angle = Mathf.Atan2(_horizontal, _vertical) * Mathf.Rad2Deg;
-            y_rotation = Quaternion.Euler(transform.rotation.x, r_angle, transform.rotation.z);
+            y_rotation = Quaternion.Euler(transform.eulerAngles.x, r_angle, transform.eulerAngles.z);
             rb.rotation = Quaternion.Lerp(transform.rotation, y_rotation, rotation_speed * Time.deltaTime);
         }
     }

@@ -129,7 +129,7 @@ public class FlatTests : GameTest
 		Host.Run(0.45f);
 		Assert.Equal(new Vector3(1, 1, 1), shaker.transform.localPosition);
 		Host.Run(0.1f);
-		Assert.True(shaker.transform.localPosition.magnitude <= 0.05f);
+		Assert.True((shaker.transform.localPosition - new Vector3(1, 1, 1)).magnitude <= 0.05f);
 		Host.Run(0.3f);
 		Assert.Equal(new Vector3(1, 1, 1), shaker.transform.localPosition);
 

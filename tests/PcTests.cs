@@ -364,10 +364,14 @@ public class PcTests : GameTest
 		Host.Run(1.2f);
 		Assert.Equal("b", m.CurrentTitle.text);
 		Assert.Equal("0:00 / 1:05", m.CurrentTime.text);
+		Host.Run(1.5f);
 		m.PlayPause(0);
 		Assert.True(m.PlayObject.activeSelf);
 		Host.Run(3);
 		Assert.EndsWith("b", m.CurrentTitle.text);
+		m.PlayPause(0);
+		Host.Run(0.7f);
+		Assert.Equal("0:02 / 1:05", m.CurrentTime.text);
 		m.PlayNextSong(1);
 		Assert.EndsWith("a", m.CurrentTitle.text);
 		m.PlayNextSong(-1);
@@ -378,10 +382,16 @@ public class PcTests : GameTest
 		Assert.Contains("OpenURL: " + Path.Combine(dir, "Music"), Host.Log);
 	}
 
-	[Fact]
-	public void Job42And43_EmptyFoldersHideTheAppIcons()
+	[Theory]
+	[InlineData("empty")]
+	[InlineData("missing")]
+	[InlineData("notes.txt")]
+	public void Job42And43_FoldersWithoutMediaHideTheAppIcons(string folders)
 	{
-		Folder();
+		string dir = Folder();
+		foreach (string sub in new[] { "Music", "Images" })
+			if (folders == "missing") Directory.Delete(Path.Combine(dir, sub));
+			else if (folders != "empty") File.WriteAllText(Path.Combine(dir, sub, folders), "x");
 		var m = Player(null);
 		Assert.False(m.MusicAppIcon.activeSelf);
 		var g = Make("gallery", false).AddComponent<ImagesGet>();

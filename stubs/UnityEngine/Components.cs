@@ -77,18 +77,21 @@ namespace UnityEngine
 	public class AudioSource : Behaviour
 	{
 		readonly List<float> shotEnds = new List<float>();
-		float started;
+		float started, held = -1;
 		bool playing;
 
 		public AudioClip clip;
 		public float pitch = 1f, volume = 1f;
 		public readonly List<AudioClip> OneShots = new List<AudioClip>();
 
-		public float time { get { return isPlaying && playing ? Time.time - started : 0; } }
+		/// <summary>Where the clip is: kept while paused, 0 once stopped or finished.</summary>
+		public float time { get { return held >= 0 ? held : isPlaying && playing ? Time.time - started : 0; } }
 		public bool isPlaying { get { return playing && clip != null && Time.time - started < clip.length || shotEnds.Any(e => e > Time.time); } }
 
-		public void Play() { playing = true; started = Time.time; }
-		public void Stop() { playing = false; shotEnds.Clear(); }
+		/// <summary>Starts the clip, or carries on where Pause left it.</summary>
+		public void Play() { playing = true; started = Time.time - Math.Max(held, 0); held = -1; }
+		public void Pause() { if (playing) held = time; playing = false; }
+		public void Stop() { playing = false; held = -1; shotEnds.Clear(); }
 
 		public void PlayOneShot(AudioClip clip, float volumeScale = 1f)
 		{
@@ -101,7 +104,12 @@ namespace UnityEngine
 	{
 		readonly string url;
 		public WWW(string url) { this.url = url; }
-		public AudioClip GetAudioClip(bool threeD, bool stream, AudioType audioType) { return AudioClip.Read(url, audioType); }
+
+		/// <summary>Reads a file:// URL; anything else fails to load and gives an empty clip.</summary>
+		public AudioClip GetAudioClip(bool threeD, bool stream, AudioType audioType)
+		{
+			return url.StartsWith("file://") ? AudioClip.Read(new Uri(url).LocalPath, audioType) : new AudioClip();
+		}
 	}
 
 	public class Shader : Object

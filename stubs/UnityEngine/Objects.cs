@@ -272,6 +272,8 @@ namespace UnityEngine
 			return c;
 		}
 
+		public void StopCoroutine(Coroutine routine) { Host.routines.Remove(routine); }
+
 		public void StopAllCoroutines()
 		{
 			Host.routines.RemoveAll(c => c.owner == this);
