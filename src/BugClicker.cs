@@ -42,8 +42,8 @@ public class BugClicker : MonoBehaviour
         // nothing until SelectAllies runs.
         if (ALLIES == "RED") SpiderCOLOR.color = new Color32(220, 0, 0, 255);
         else if (ALLIES == "BLUE") SpiderCOLOR.color = new Color32(0, 0, 220, 255);
-        RedScore.text = "Loading Score...".ToString();
-        BlueScore.text = "Loading Score...".ToString();
+        RedScore.text = "Loading Score...";
+        BlueScore.text = "Loading Score...";
         StartCoroutine(LoadRed());
         StartCoroutine(LoadBlue());
 
@@ -125,7 +125,7 @@ public class BugClicker : MonoBehaviour
         // A failed upload leaves our score text showing the error until the next 15-second reload.
         if (www.isNetworkError || www.isHttpError)
         {
-            RedScore.text = "Connection error, please try later!".ToString();
+            RedScore.text = "Connection error, please try later!";
         }
         else
         {
@@ -145,11 +145,11 @@ public class BugClicker : MonoBehaviour
             // An HTTP error page is not a score, so it shows the error too.
             if (webRequest.isNetworkError || webRequest.isHttpError)
             {
-                RedScore.text = "Connection error, please try later!".ToString();
+                RedScore.text = "Connection error, please try later!";
             }
             else
             {
-                RedScore.text = webRequest.downloadHandler.text.ToString();
+                RedScore.text = webRequest.downloadHandler.text;
             }
         }
     }
@@ -165,7 +165,7 @@ public class BugClicker : MonoBehaviour
 
         if (www.isNetworkError || www.isHttpError)
         {
-            BlueScore.text = "Connection error, please try later!".ToString();
+            BlueScore.text = "Connection error, please try later!";
         }
         else
         {
@@ -182,11 +182,11 @@ public class BugClicker : MonoBehaviour
             yield return webRequest.SendWebRequest();
             if (webRequest.isNetworkError || webRequest.isHttpError)
             {
-                BlueScore.text = "Connection error, please try later!".ToString();
+                BlueScore.text = "Connection error, please try later!";
             }
             else
             {
-                BlueScore.text = webRequest.downloadHandler.text.ToString();
+                BlueScore.text = webRequest.downloadHandler.text;
             }
         }
     }

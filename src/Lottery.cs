@@ -22,7 +22,7 @@ public class Lottery : MonoBehaviour
     public AudioClip winClip;
 
     public void EnableObject() {
-        LuckyText.text = "?-?-?".ToString();
+        LuckyText.text = "?-?-?";
         // The dream tip shows only once, on the first time this key is missing in PlayerPrefs.
         if (!PlayerPrefs.HasKey("DREAM")) {
             PlayerPrefs.SetString("DREAM", "My Dream");
@@ -67,50 +67,49 @@ public class Lottery : MonoBehaviour
     }
 
     IEnumerator Relog() {
-        LuckyText.text = "X-X-X".ToString();
+        LuckyText.text = "X-X-X";
         yield return new WaitForSeconds(0.15f);
-        LuckyText.text = "?-?-?".ToString();
-        yield return new WaitForSeconds(0.15f);
-
-        LuckyText.text = "X-X-X".ToString();
-        yield return new WaitForSeconds(0.15f);
-        LuckyText.text = "?-?-?".ToString();
+        LuckyText.text = "?-?-?";
         yield return new WaitForSeconds(0.15f);
 
-        LuckyText.text = "X-X-X".ToString();
+        LuckyText.text = "X-X-X";
         yield return new WaitForSeconds(0.15f);
-        LuckyText.text = "?-?-?".ToString();
+        LuckyText.text = "?-?-?";
+        yield return new WaitForSeconds(0.15f);
+
+        LuckyText.text = "X-X-X";
+        yield return new WaitForSeconds(0.15f);
+        LuckyText.text = "?-?-?";
 
         Reloaded = false;
     }
 
     IEnumerator Luck() {
-        LuckyText.text = "0-0-0".ToString();
+        LuckyText.text = "0-0-0";
         yield return new WaitForSeconds(0.1f);
-        LuckyText.text = "1-1-1".ToString();
+        LuckyText.text = "1-1-1";
         yield return new WaitForSeconds(0.1f);
-        LuckyText.text = "2-2-2".ToString();
+        LuckyText.text = "2-2-2";
         yield return new WaitForSeconds(0.1f);
-        LuckyText.text = "3-3-3".ToString();
+        LuckyText.text = "3-3-3";
         yield return new WaitForSeconds(0.1f);
-        LuckyText.text = "4-4-4".ToString();
+        LuckyText.text = "4-4-4";
         yield return new WaitForSeconds(0.1f);
-        LuckyText.text = "5-5-5".ToString();
+        LuckyText.text = "5-5-5";
         yield return new WaitForSeconds(0.1f);
-        LuckyText.text = "6-6-6".ToString();
+        LuckyText.text = "6-6-6";
         yield return new WaitForSeconds(0.1f);
-        LuckyText.text = "7-7-7".ToString();
+        LuckyText.text = "7-7-7";
         yield return new WaitForSeconds(0.1f);
-        LuckyText.text = "8-8-8".ToString();
+        LuckyText.text = "8-8-8";
         yield return new WaitForSeconds(0.1f);
-        LuckyText.text = "9-9-9".ToString();
+        LuckyText.text = "9-9-9";
         yield return new WaitForSeconds(0.1f);                              
-        LuckyText.text = "?-?-?".ToString();
+        LuckyText.text = "?-?-?";
         yield return new WaitForSeconds(0.25f);
 
-        // Only z calls ToString; x and y are joined by string concatenation, giving text like
-        // "3-0-7".
-        LuckyText.text = x + "-" + y + "-" + z.ToString();
+        // The digits are joined with dashes, giving text like "3-0-7".
+        LuckyText.text = x + "-" + y + "-" + z;
 
         if (x == 7 && y == 7 && z == 7)
             WINNER();
@@ -142,9 +141,9 @@ public class Lottery : MonoBehaviour
         if (SteamAchievements.instance && SteamAchievements.instance.gameObject.activeSelf)
         {
             //Send achievements
-            if (!SteamAchievements.instance.GetSteamAchievementStatus("ACHIEVEMENT_" + (_id < 10 ? "0" : string.Empty) + _id.ToString()))
+            if (!SteamAchievements.instance.GetSteamAchievementStatus("ACHIEVEMENT_" + (_id < 10 ? "0" : string.Empty) + _id))
             {
-                SteamAchievements.instance.UnlockSteamAchievment("ACHIEVEMENT_" + (_id < 10 ? "0" : string.Empty) + _id.ToString());
+                SteamAchievements.instance.UnlockSteamAchievment("ACHIEVEMENT_" + (_id < 10 ? "0" : string.Empty) + _id);
             }
         }
     }

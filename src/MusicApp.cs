@@ -101,8 +101,8 @@ public class MusicApp : MonoBehaviour
         // Strips the folder prefix joined with the platform's path separator.
         string _final = Files[state].Replace(_path + Path.DirectorySeparatorChar, string.Empty);
 
-        if (_final.Contains(".ogg")) { CurrentTitle.text = _final.Replace(".ogg", string.Empty).ToString(); }
-        else if (_final.Contains(".wav")) { CurrentTitle.text = _final.Replace(".wav", string.Empty).ToString(); }
+        if (_final.Contains(".ogg")) { CurrentTitle.text = _final.Replace(".ogg", string.Empty); }
+        else if (_final.Contains(".wav")) { CurrentTitle.text = _final.Replace(".wav", string.Empty); }
 
         // A 125-second track shows as "2:05"; minutes wrap at 60, so longer tracks lose the hours.
         CurrentTime.text = minutes + ":" + second.ToString("D2") + " / " + _fullLengh / 60 % 60 + ":" + (_fullLengh % 60).ToString("D2");

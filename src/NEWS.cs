@@ -82,165 +82,165 @@ public class NEWS : MonoBehaviour
         if (_language == "Rus"){
             if (_rnd == 0)
             {
-                NewsTEXT.text = "В сети нашли пароль 2089".ToString();
+                NewsTEXT.text = "В сети нашли пароль 2089";
             }
             else if (_rnd == 1)
             {
-                NewsTEXT.text = "В сеть утекла возможная дата выхода Куберпунка 2079".ToString();
+                NewsTEXT.text = "В сеть утекла возможная дата выхода Куберпунка 2079";
             }
             else if (_rnd == 2)
             {
-                NewsTEXT.text = "Самый противоречивый стрим года".ToString();
+                NewsTEXT.text = "Самый противоречивый стрим года";
             }
             else if (_rnd == 3)
             {
-                NewsTEXT.text = "Вышел трейлер нового фильма про Пиво".ToString();
+                NewsTEXT.text = "Вышел трейлер нового фильма про Пиво";
             }
             else if (_rnd == 4)
             {
-                NewsTEXT.text = "Завтра выйдет новый РП проект".ToString();
+                NewsTEXT.text = "Завтра выйдет новый РП проект";
             }
             else if (_rnd == 5)
             {
-                NewsTEXT.text = "В зоне 51 нашли странные цифры - 5.84".ToString();
+                NewsTEXT.text = "В зоне 51 нашли странные цифры - 5.84";
             }
             else if (_rnd == 6)
             {
-                NewsTEXT.text = "Бородач провалил челлендж в кубах".ToString();
+                NewsTEXT.text = "Бородач провалил челлендж в кубах";
             }
             else if (_rnd == 7)
             {
-                NewsTEXT.text = "Лепрекон анонсировал Hepega 2.0".ToString();
+                NewsTEXT.text = "Лепрекон анонсировал Hepega 2.0";
             }
             else if (_rnd == 8)
             {
-                NewsTEXT.text = "В битве за честь, победил Альянс".ToString();
+                NewsTEXT.text = "В битве за честь, победил Альянс";
             }
             else if (_rnd == 9)
             {
-                NewsTEXT.text = "Говорящий рот прилег отдохнуть".ToString();
+                NewsTEXT.text = "Говорящий рот прилег отдохнуть";
             }
             else if (_rnd == 10)
             {
-                NewsTEXT.text = "Гений показал палец".ToString();
+                NewsTEXT.text = "Гений показал палец";
             }
             else if (_rnd == 11)
             {
-                NewsTEXT.text = "Микроапп показала новые очки ВР".ToString();
+                NewsTEXT.text = "Микроапп показала новые очки ВР";
             }
             else if (_rnd == 12)
             {
-                NewsTEXT.text = "Игрок в кубы стал миллионером".ToString();
+                NewsTEXT.text = "Игрок в кубы стал миллионером";
             }
             else if (_rnd == 13)
             {
-                NewsTEXT.text = "Царь покидает страну".ToString();
+                NewsTEXT.text = "Царь покидает страну";
             }
             else if (_rnd == 14)
             {
-                NewsTEXT.text = "Робот убежал от хозяина".ToString();
+                NewsTEXT.text = "Робот убежал от хозяина";
             }
             else if (_rnd== 15)
             {
-                NewsTEXT.text = "Скоро релиз новой версии Portable RedNBlue".ToString();
+                NewsTEXT.text = "Скоро релиз новой версии Portable RedNBlue";
             }
             else if (_rnd == 16)
             {
-                NewsTEXT.text = "DFN провела опрос, в котором почти каждый второй смотрит аниме.".ToString();
+                NewsTEXT.text = "DFN провела опрос, в котором почти каждый второй смотрит аниме.";
             }
             else if (_rnd == 17)
             {
-                NewsTEXT.text = "24 ноября на DFN пройдет Инди Гейм Джем!".ToString();
+                NewsTEXT.text = "24 ноября на DFN пройдет Инди Гейм Джем!";
             }
             else if (_rnd == 18)
             {
-                NewsTEXT.text = "У геймера украли орка".ToString();
+                NewsTEXT.text = "У геймера украли орка";
             }
             else
             {
-                NewsTEXT.text = "В Fortunight стартовал новый сезон!".ToString();
+                NewsTEXT.text = "В Fortunight стартовал новый сезон!";
             }
         }else if(_language=="En"){
 
             if (_rnd == 0)
             {
-                NewsTEXT.text = "The network revealed the password 2089".ToString();
+                NewsTEXT.text = "The network revealed the password 2089";
             }
             else if (_rnd == 1)
             {
-                NewsTEXT.text = "The network leaked the possible release date CuberPunk 2079".ToString();
+                NewsTEXT.text = "The network leaked the possible release date CuberPunk 2079";
             }
             else if (_rnd == 2)
             {
-                NewsTEXT.text = "The most controversial stream of the year".ToString();
+                NewsTEXT.text = "The most controversial stream of the year";
             }
             else if (_rnd == 3)
             {
-                NewsTEXT.text = "Released new trailer about Beer".ToString();
+                NewsTEXT.text = "Released new trailer about Beer";
             }
             else if (_rnd == 4)
             {
-                NewsTEXT.text = "Tomorrow will released a new RP project".ToString();
+                NewsTEXT.text = "Tomorrow will released a new RP project";
             }
             else if (_rnd == 5)
             {
-                NewsTEXT.text = "In area 51 found strange numbers - 5.84".ToString();
+                NewsTEXT.text = "In area 51 found strange numbers - 5.84";
             }
             else if (_rnd == 6)
             {
-                NewsTEXT.text = "The bearded man failed the challenge in cubes".ToString();
+                NewsTEXT.text = "The bearded man failed the challenge in cubes";
             }
             else if (_rnd == 7)
             {
-                NewsTEXT.text = "The leprechaun announced Hepega 2.0".ToString();
+                NewsTEXT.text = "The leprechaun announced Hepega 2.0";
             }
             else if (_rnd == 8)
             {
-                NewsTEXT.text = "In battle for honor, won Alliance".ToString();
+                NewsTEXT.text = "In battle for honor, won Alliance";
             }
             else if (_rnd == 9)
             {
-                NewsTEXT.text = "Useless mouth lay down to rest".ToString();
+                NewsTEXT.text = "Useless mouth lay down to rest";
             }
             else if (_rnd == 10)
             {
-                NewsTEXT.text = "Genius showed the finger".ToString();
+                NewsTEXT.text = "Genius showed the finger";
             }
             else if (_rnd == 11)
             {
-                NewsTEXT.text = "Microapp showed new VR glasses".ToString();
+                NewsTEXT.text = "Microapp showed new VR glasses";
             }
             else if (_rnd == 12)
             {
-                NewsTEXT.text = "Cube player become a millionaire".ToString();
+                NewsTEXT.text = "Cube player become a millionaire";
             }
             else if (_rnd == 13)
             {
-                NewsTEXT.text = "The King leaves the country".ToString();
+                NewsTEXT.text = "The King leaves the country";
             }
             else if (_rnd == 14)
             {
-                NewsTEXT.text = "The robot escaped from the owner".ToString();
+                NewsTEXT.text = "The robot escaped from the owner";
             }
             else if (_rnd == 15)
             {
-                NewsTEXT.text = "Soon the release of the new version Portable red & blue".ToString();
+                NewsTEXT.text = "Soon the release of the new version Portable red & blue";
             }
             else if (_rnd == 16)
             {
-                NewsTEXT.text = "DFN conducted a survey, who watch anime.".ToString();
+                NewsTEXT.text = "DFN conducted a survey, who watch anime.";
             }
             else if (_rnd == 17)
             {
-                NewsTEXT.text = "November 24 at DFN will be Indie Game Jam!".ToString();
+                NewsTEXT.text = "November 24 at DFN will be Indie Game Jam!";
             }
             else if (_rnd == 18)
             {
-                NewsTEXT.text = "At the gamer stole Orc".ToString();
+                NewsTEXT.text = "At the gamer stole Orc";
             }
             else
             {
-                NewsTEXT.text = "Fortunight tomorrow out new season".ToString();
+                NewsTEXT.text = "Fortunight tomorrow out new season";
             }
         }
 
