@@ -6,10 +6,8 @@ public class DrawFPS : MonoBehaviour {
 	public Text fps;
 	void Update () 
 	{
-		float Fps = 0.0f;
         // Instantaneous and truncated: a 0.016 s frame shows 62.
-        Fps = (int)(1f / Time.unscaledDeltaTime);
-		ResultFps = (int)Fps;
+		ResultFps = (int)(1f / Time.unscaledDeltaTime);
 
 		fps.text = "" + ResultFps;
 	}

@@ -137,10 +137,9 @@ public class mEnemy : MonoBehaviour
             // 1.75 further out, which is 2.25 from the target.
             if (Vector3.Distance(transform.position, target.position) <= 0.6f)
             {
-                var x = transform.position - target.position;
-                var xx = transform.position + x * 3.5f;
+                var fromTarget = transform.position - target.position;
 
-                agent.SetDestination(xx);
+                agent.SetDestination(transform.position + fromTarget * 3.5f);
             }
             else
             {

@@ -35,9 +35,9 @@ public class mPooling : MonoBehaviour
 
     void SpawnObjets()
     {
-        GameObject A = (GameObject) Instantiate(Prefab, this.transform);
-        A.SetActive(false);
-        Pools.Add(A);
+        GameObject copy = Instantiate(Prefab, this.transform);
+        copy.SetActive(false);
+        Pools.Add(copy);
     }
 
     // Create Object
