@@ -116,7 +116,7 @@ public class Controller : MonoBehaviour
 			}
 			else
 			{
-				moveInput = new Vector3(0, 0, 0);
+				moveInput = Vector3.zero;
                 moveVelocity = moveInput.normalized * 0f;
 				moveVelocity = transform.TransformDirection(moveInput);
 			}
@@ -148,7 +148,7 @@ public class Controller : MonoBehaviour
         else
         {
             CrosshairIMG.sprite = Crosshair_1;
-            moveInput = new Vector3(0, 0, 0);
+            moveInput = Vector3.zero;
             moveVelocity = moveInput.normalized * 0f;
 			moveVelocity = transform.TransformDirection(moveInput);
 		}

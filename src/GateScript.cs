@@ -29,7 +29,7 @@ public class GateScript : MonoBehaviour
 		_joint = GetComponent<HingeJoint>();
 		animator = GetComponent<Animator>();
 		aSource = GetComponent<AudioSource>();
-		_rotation = Quaternion.Euler(0,0,0);
+		_rotation = Quaternion.identity;
 		StartCoroutine(Tick());
 		Load();
     }

@@ -78,7 +78,7 @@ public class ImagesGet : MonoBehaviour {
             // Uses the texture both as albedo and emission so the screens stay bright regardless
             // of scene lighting.
             _render[i].material.mainTexture = typTexture[CurrentImgState];
-            _render[i].material.color = new Color(1f, 1f, 1f);
+            _render[i].material.color = Color.white;
             _render[i].material.SetColor("_EmissionColor", new Color32(230, 230, 230, 255));
             _render[i].material.SetTexture("_EmissionMap", typTexture[CurrentImgState]);
         }

@@ -31,7 +31,7 @@ public class fController : MonoBehaviour
     public Transform DRAGPOS;
 
     private Rigidbody pigRB;
-    private BoxCollider pogCollider;
+    private BoxCollider pigCollider;
     private Transform PigTarget;
 
     private bool isDrag;
@@ -77,7 +77,7 @@ public class fController : MonoBehaviour
                 if (hit.collider.tag == "mPIG") {
                     if (Input.GetButtonDown("Jump")) {
                         pigRB = hit.transform.GetComponent<Rigidbody>();
-                        pogCollider = hit.transform.GetComponent<BoxCollider>();
+                        pigCollider = hit.transform.GetComponent<BoxCollider>();
                         PigTarget = hit.transform;
                         isDrag = true;
                         PCAudioSource.Instance.PlayOneShot(CatchSound, 0.5f);
@@ -92,7 +92,7 @@ public class fController : MonoBehaviour
 
             // While carried the pig is kinematic and a trigger so it follows DRAGPOS without
             // pushing the player; both are restored on throw.
-            pogCollider.isTrigger = true;
+            pigCollider.isTrigger = true;
             pigRB.isKinematic = true;
             PigTarget.position = Vector3.Lerp(PigTarget.position, DRAGPOS.position, 45 * Time.deltaTime);
             PigTarget.rotation = DRAGPOS.rotation;  
@@ -102,9 +102,9 @@ public class fController : MonoBehaviour
                 pigRB.isKinematic = false;
                 // A fixed impulse of 750/60 = 12.5, so the throw is as strong at any frame rate.
                 pigRB.AddForce(transform.forward * 750 / 60, ForceMode.Impulse);
-                pogCollider.isTrigger = false;
+                pigCollider.isTrigger = false;
                 pigRB = null;
-                pogCollider = null;
+                pigCollider = null;
                 PigTarget = null;
                 PCAudioSource.Instance.PlayOneShot(CatchSound, 0.5f);
             }
@@ -135,9 +135,9 @@ public class fController : MonoBehaviour
             isDrag = false;
             pigRB.isKinematic = false;
             pigRB.AddForce(transform.forward * 750 / 60, ForceMode.Impulse);
-            pogCollider.isTrigger = false;
+            pigCollider.isTrigger = false;
             pigRB = null;
-            pogCollider = null;
+            pigCollider = null;
             PigTarget = null;
         }
     }
@@ -148,9 +148,8 @@ public class fController : MonoBehaviour
 
         if (_vertical != 0 || _horizontal != 0)
         {
-            // 57.29578 converts radians to degrees; Atan2(x, z) gives 0 for forward input and 90
-            // for right.
-            r_angle = Mathf.Atan2(_horizontal, _vertical) * 57.29578f;
+            // Atan2(x, z) in degrees gives 0 for forward input and 90 for right.
+            r_angle = Mathf.Atan2(_horizontal, _vertical) * Mathf.Rad2Deg;
             // Keeps the body's pitch and roll as Euler angles and turns only the yaw.
             y_rotation = Quaternion.Euler(transform.eulerAngles.x, r_angle, transform.eulerAngles.z);
             rb.rotation = Quaternion.Lerp(transform.rotation, y_rotation, rotation_speed * Time.deltaTime);

@@ -63,7 +63,7 @@ public class mEnemy : MonoBehaviour
         DamageDelay = false;
         nameText.text = _name;   
 
-        _healthBar.localScale = new Vector3(1f, 1f, 1f);
+        _healthBar.localScale = Vector3.one;
 
         health = 100;
 

@@ -18,8 +18,8 @@ public class twSetup : MonoBehaviour
   private void OnEnable()
   {
 
-    usernameField.transform.rotation = Quaternion.Euler(0, 0, 0);
-    tokenField.transform.rotation = Quaternion.Euler(0, 0, 0);
+    usernameField.transform.rotation = Quaternion.identity;
+    tokenField.transform.rotation = Quaternion.identity;
 
     if (PlayerPrefs.HasKey("TwitchUserName"))
     {
