@@ -8,7 +8,7 @@ public class FlatTests : GameTest
 	static GameObject[] Objects(int n) { return Enumerable.Range(0, n).Select(i => Make("o" + i)).ToArray(); }
 
 	[Fact]
-	public void Job2_CrosshairChangesOnUsableAndUseSendsAction()
+	public void CrosshairChangesOnUsableAndUseSendsAction()
 	{
 		var c = Player();
 		var image = c.Crosshair.GetComponent<Image>();
@@ -29,7 +29,7 @@ public class FlatTests : GameTest
 	}
 
 	[Fact]
-	public void Job3_SavesAndRestoresPositionAndZLWipes()
+	public void SavesAndRestoresPositionAndZLWipes()
 	{
 		var c = Player();
 		c.transform.position = new Vector3(3, 0, -2);
@@ -45,7 +45,7 @@ public class FlatTests : GameTest
 	}
 
 	[Fact]
-	public void Job4_BodyAnimationFollowsMovementAndEasesWhilePaused()
+	public void BodyAnimationFollowsMovementAndEasesWhilePaused()
 	{
 		var c = Player();
 		var animator = c.gameObject.AddComponent<Animator>();
@@ -65,7 +65,7 @@ public class FlatTests : GameTest
 	}
 
 	[Fact]
-	public void Job5_CameraFollowsTheHead()
+	public void CameraFollowsTheHead()
 	{
 		var head = Make("head");
 		var cam = Add<CameraScript>(false);
@@ -79,7 +79,7 @@ public class FlatTests : GameTest
 	}
 
 	[Fact]
-	public void Job6_ListenerFollowsTheActiveCameraAndGlidesToThePc()
+	public void ListenerFollowsTheActiveCameraAndGlidesToThePc()
 	{
 		var listener = Add<AudioController>();
 		listener.mainCamera = Make("cam").transform;
@@ -94,7 +94,7 @@ public class FlatTests : GameTest
 	}
 
 	[Fact]
-	public void Job7And8_SpinningCameraAndClockHand()
+	public void SpinningCameraAndClockHand()
 	{
 		var spin = Add<CamScript>();
 		Host.Frame(1);
@@ -109,7 +109,7 @@ public class FlatTests : GameTest
 	}
 
 	[Fact]
-	public void Job9_RainSoundFollowsHeight()
+	public void RainSoundFollowsHeight()
 	{
 		var rain = Add<RainSoundFollow>();
 		rain.target = Make("player").transform;
@@ -120,7 +120,7 @@ public class FlatTests : GameTest
 	}
 
 	[Fact]
-	public void Job10_ShakesAfterTheDelayThenRestores()
+	public void ShakesAfterTheDelayThenRestores()
 	{
 		var shaker = Add<CamShaker>(false);
 		shaker._delay = 0.5f;
@@ -143,7 +143,7 @@ public class FlatTests : GameTest
 	}
 
 	[Fact]
-	public void Job11_DrinkingMakesDrunkAndPutsTheEmptyBottleInTheHand()
+	public void DrinkingMakesDrunkAndPutsTheEmptyBottleInTheHand()
 	{
 		var c = Player();
 		var ripple = Add<RippleScript>();
@@ -182,7 +182,7 @@ public class FlatTests : GameTest
 	}
 
 	[Fact]
-	public void Job12_EatingHidesFoodAddsFullnessAndIsSaved()
+	public void EatingHidesFoodAddsFullnessAndIsSaved()
 	{
 		Add<LogicManager>();
 		var table = Make("table");
@@ -236,7 +236,7 @@ public class FlatTests : GameTest
 	}
 
 	[Fact]
-	public void Job13_FlushAndPeeWithDirtyColoursAndCooldown()
+	public void FlushAndPeeWithDirtyColoursAndCooldown()
 	{
 		var c = Player();
 		var t = Toilet(c);
@@ -288,7 +288,7 @@ public class FlatTests : GameTest
 	}
 
 	[Fact]
-	public void Job14_GateOpensByMotorSavesLocksAtRestAndBreaks()
+	public void GateOpensByMotorSavesLocksAtRestAndBreaks()
 	{
 		var g = Gate("gate");
 		var rb = g.GetComponent<Rigidbody>();
@@ -324,7 +324,7 @@ public class FlatTests : GameTest
 	}
 
 	[Fact]
-	public void Job15And16_LightSwitchesAreSavedAndRestored()
+	public void LightSwitchesAreSavedAndRestored()
 	{
 		var on = new Material((Shader)null);
 		var off = new Material((Shader)null);
@@ -377,7 +377,7 @@ public class FlatTests : GameTest
 	}
 
 	[Fact]
-	public void Job17_DoorOpensClosesAndIsSaved()
+	public void DoorOpensClosesAndIsSaved()
 	{
 		itemDoors Door()
 		{
@@ -411,7 +411,7 @@ public class FlatTests : GameTest
 	}
 
 	[Fact]
-	public void Job18_PigClicksAndBecomesASofaAtOneHundred()
+	public void PigClicksAndBecomesASofaAtOneHundred()
 	{
 		Pig Make100()
 		{
@@ -441,7 +441,7 @@ public class FlatTests : GameTest
 	}
 
 	[Fact]
-	public void Job19_PortableConsoleChecksBatteries()
+	public void PortableConsoleChecksBatteries()
 	{
 		var go = Make("console");
 		var p = go.AddComponent<PortableConsole>();
@@ -460,7 +460,7 @@ public class FlatTests : GameTest
 	}
 
 	[Fact]
-	public void Job20_RadioFliesItsRouteAndStops()
+	public void RadioFliesItsRouteAndStops()
 	{
 		var go = Make("radio", false);
 		var r = go.AddComponent<RadioFly>();
@@ -515,7 +515,7 @@ public class FlatTests : GameTest
 	}
 
 	[Fact]
-	public void Job21_DiceMovesTheTokenAndJumpSquaresChain()
+	public void DiceMovesTheTokenAndJumpSquaresChain()
 	{
 		var t = Board();
 		Random.InitState(SeedFor(4, 1));
@@ -526,7 +526,7 @@ public class FlatTests : GameTest
 	}
 
 	[Fact]
-	public void Job21_SquareFifteenCostsThreeRolls()
+	public void SquareFifteenCostsThreeRolls()
 	{
 		var t = Board();
 		Random.InitState(SeedFor(6, 6, 3, 2, 2, 2, 1));
@@ -543,7 +543,7 @@ public class FlatTests : GameTest
 	}
 
 	[Fact]
-	public void Job22_WaterTapToggles()
+	public void WaterTapToggles()
 	{
 		var go = Make("tap", false);
 		go.AddComponent<Animator>();
@@ -565,7 +565,7 @@ public class FlatTests : GameTest
 	}
 
 	[Fact]
-	public void Job24_ClothingColourIsSavedAndRestored()
+	public void ClothingColourIsSavedAndRestored()
 	{
 		var mat = new Material((Shader)null);
 		var wardrobe = Make("wardrobe", false);
@@ -594,7 +594,7 @@ public class FlatTests : GameTest
 	}
 
 	[Fact]
-	public void Job25_DialogueShowsOnlyOnce()
+	public void DialogueShowsOnlyOnce()
 	{
 		var go = Make("dialogue", false);
 		var d = go.AddComponent<DialoguesTrigger>();
@@ -623,7 +623,7 @@ public class FlatTests : GameTest
 	}
 
 	[Fact]
-	public void Job26_ForwardsANamedCallWithOrWithoutItsValue()
+	public void ForwardsANamedCallWithOrWithoutItsValue()
 	{
 		var window = Make("window", false);
 		var f = Make("forward").AddComponent<FindObject>();
@@ -643,7 +643,7 @@ public class FlatTests : GameTest
 	}
 
 	[Fact]
-	public void Job27_TeleportsWhatEntersTheTrigger()
+	public void TeleportsWhatEntersTheTrigger()
 	{
 		var target = Make("spawn");
 		target.transform.position = new Vector3(9, 9, 9);
@@ -660,7 +660,7 @@ public class FlatTests : GameTest
 	}
 
 	[Fact]
-	public void Job30_EnablesAndDisablesAList()
+	public void EnablesAndDisablesAList()
 	{
 		var scripts = Make("scripts").AddComponent<MonoBehEditor>();
 		scripts.scripts = new Behaviour[] { Add<CamScript>(), Add<ClockTime>() };
@@ -671,7 +671,7 @@ public class FlatTests : GameTest
 	}
 
 	[Fact]
-	public void Job31And32_ForwardsEnableDisableAndAnimationEvents()
+	public void ForwardsEnableDisableAndAnimationEvents()
 	{
 		var window = Make("window", false);
 		var file = App(window);
@@ -690,7 +690,7 @@ public class FlatTests : GameTest
 	}
 
 	[Fact]
-	public void Job28_CelebrationOnlyForHpg()
+	public void CelebrationOnlyForHpg()
 	{
 		var go = Make("finish");
 		go.AddComponent<BoxCollider>().isTrigger = true;
@@ -720,7 +720,7 @@ public class FlatTests : GameTest
 	}
 
 	[Fact]
-	public void Job29_ReverbPresetFollowsThePlayer()
+	public void ReverbPresetFollowsThePlayer()
 	{
 		var go = Make("door zone");
 		go.AddComponent<BoxCollider>().isTrigger = true;
@@ -738,14 +738,14 @@ public class FlatTests : GameTest
 	}
 
 	[Fact]
-	public void Job33_MouseOverLogs()
+	public void MouseOverLogs()
 	{
 		Make("button").AddComponent<Btn>().SendMessage("OnMouseEnter");
 		Assert.Contains("Work", Host.Log);
 	}
 
 	[Fact]
-	public void Job34_OpensALink()
+	public void OpensALink()
 	{
 		Make("credits").AddComponent<CreditsLinker>().SendMessage("LinkOpen", "https://example.org");
 		Assert.Contains("OpenURL: https://example.org", Host.Log);

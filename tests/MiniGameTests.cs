@@ -75,7 +75,7 @@ public class MiniGameTests : GameTest
 	}
 
 	[Fact]
-	public void Job48_ShooterRoundMovesShootsChasesScoresAndEnds()
+	public void ShooterRoundMovesShootsChasesScoresAndEnds()
 	{
 		UnityEngine.Random.InitState(1);
 		var player = Fighter();
@@ -119,7 +119,7 @@ public class MiniGameTests : GameTest
 	}
 
 	[Fact]
-	public void Job48_EnemyDamageLocksForASecondAndPlayerHealthFalls()
+	public void EnemyDamageLocksForASecondAndPlayerHealthFalls()
 	{
 		var player = Fighter();
 		var enemy = Enemy(player.transform);
@@ -145,7 +145,7 @@ public class MiniGameTests : GameTest
 	}
 
 	[Fact]
-	public void Job48_PoolHandsOutCopiesAndGrowsByOneWhenFull()
+	public void PoolHandsOutCopiesAndGrowsByOneWhenFull()
 	{
 		var pool = Pool("pool", 2);
 		Host.Frame();
@@ -160,7 +160,7 @@ public class MiniGameTests : GameTest
 	}
 
 	[Fact]
-	public void Job49_CarriesAndThrowsOnlyAPig()
+	public void CarriesAndThrowsOnlyAPig()
 	{
 		Make("pcSpeaker").AddComponent<AudioSource>().gameObject.AddComponent<PCAudioSource>();
 		var go = Make("farmer", false);
@@ -196,7 +196,7 @@ public class MiniGameTests : GameTest
 	}
 
 	[Fact]
-	public void Job50_RaidShotsFlyAndHitsCount()
+	public void RaidShotsFlyAndHitsCount()
 	{
 		var raid = Make("raid", false).AddComponent<RaidSystem>();
 		raid.LeftText = Make("left").AddComponent<Text>();
@@ -232,7 +232,7 @@ public class MiniGameTests : GameTest
 	}
 
 	[Fact]
-	public void Job51_WheelSpinsUpToItsLimit()
+	public void WheelSpinsUpToItsLimit()
 	{
 		var go = Make("wheel", false);
 		go.AddComponent<Rigidbody>();
@@ -264,7 +264,7 @@ public class MiniGameTests : GameTest
 	}
 
 	[Fact]
-	public void Job52And53_MenuPausesSavesAndLoadsScenes()
+	public void MenuPausesSavesAndLoadsScenes()
 	{
 		Folder();
 		var c = Player();
@@ -325,7 +325,7 @@ public class MiniGameTests : GameTest
 	}
 
 	[Fact]
-	public void Job54_EndingRunsCamerasBoxScreenMusicCaptionsAndRestarts()
+	public void EndingRunsCamerasBoxScreenMusicCaptionsAndRestarts()
 	{
 		Controller c;
 		var e = Ending(out c);
@@ -353,7 +353,7 @@ public class MiniGameTests : GameTest
 	}
 
 	[Fact]
-	public void Job54_HoldingEFiveSecondsRestartsAndReleasingResets()
+	public void HoldingEFiveSecondsRestartsAndReleasingResets()
 	{
 		Controller c;
 		var e = Ending(out c);
@@ -383,7 +383,7 @@ public class MiniGameTests : GameTest
 	}
 
 	[Fact]
-	public void Job55_GridPushesItsValuesAndBlits()
+	public void GridPushesItsValuesAndBlits()
 	{
 		var g = OnCamera<GridingScript>(e => { e.GridingMaterial = new Material((Shader)null); e.Size = 40; e.Intensivity = 0.3f; });
 		Assert.Equal(40f, g.GridingMaterial.GetFloat("_Size"));
@@ -395,7 +395,7 @@ public class MiniGameTests : GameTest
 	}
 
 	[Fact]
-	public void Job56_OldScreenPushesItsValuesAndBlits()
+	public void OldScreenPushesItsValuesAndBlits()
 	{
 		var o = OnCamera<OldScreenShaderScript>(e => e.OldScreenMaterial = new Material((Shader)null));
 		Assert.Equal(-0.5f, o.OldScreenMaterial.GetFloat("_FishEye"));
@@ -404,7 +404,7 @@ public class MiniGameTests : GameTest
 	}
 
 	[Fact]
-	public void Job57_PixelateFollowsTheScreenShape()
+	public void PixelateFollowsTheScreenShape()
 	{
 		var p = OnCamera<PixelateScript>(e => e.material = new Material((Shader)null));
 		Assert.Equal(new Vector3(1, 0.5625f, 0), p.material.GetVector("_AspectRatioMultiplier"));
@@ -417,7 +417,7 @@ public class MiniGameTests : GameTest
 	}
 
 	[Fact]
-	public void Job58_RippleStartsFullAndFades()
+	public void RippleStartsFullAndFades()
 	{
 		var r = OnCamera<RippleScript>(e => e.RippleMaterial = new Material((Shader)null));
 		r.transform.position = new Vector3(0.3f, 0.6f, 0);
@@ -431,7 +431,7 @@ public class MiniGameTests : GameTest
 	}
 
 	[Fact]
-	public void Job59_VideoTapePushesItsValuesAndBlits()
+	public void VideoTapePushesItsValuesAndBlits()
 	{
 		var v = OnCamera<VideoTapeScript>(e => { e.VideoTapeMaterial = new Material((Shader)null); e.Intensivity = 0.05f; });
 		Assert.Equal(0.05f, v.VideoTapeMaterial.GetFloat("_Intensivity"));
@@ -440,7 +440,7 @@ public class MiniGameTests : GameTest
 	}
 
 	[Fact]
-	public void Job60And61_FpsTextAndLabel()
+	public void FpsTextAndLabel()
 	{
 		var fps = OnCamera<DrawFPS>(e => e.fps = Make("fps").AddComponent<Text>());
 		fps.gameObject.AddComponent<FPSCounter>();
@@ -450,7 +450,7 @@ public class MiniGameTests : GameTest
 	}
 
 	[Fact]
-	public void Job62_MaterialFactoryCachesNamesAndDisposes()
+	public void MaterialFactoryCachesNamesAndDisposes()
 	{
 		Host.IncludeShader("Hidden/Post FX/Bloom");
 		Host.IncludeShader("Plain");

@@ -53,7 +53,7 @@ public class PcTests : GameTest
 	}
 
 	[Fact]
-	public void Job35_SitsAtThePcAndGetsUp()
+	public void SitsAtThePcAndGetsUp()
 	{
 		var c = Player();
 		var pc = Usable(1.2f, "pc");
@@ -77,7 +77,7 @@ public class PcTests : GameTest
 	}
 
 	[Fact]
-	public void Job36_PcCameraCyclesViewsAndZooms()
+	public void PcCameraCyclesViewsAndZooms()
 	{
 		var pc = PcCamera(Make("head"));
 		pc.gameObject.SetActive(true);
@@ -106,7 +106,7 @@ public class PcTests : GameTest
 	}
 
 	[Fact]
-	public void Job37To38_CursorMovesClicksByTagAndDragsIcons()
+	public void CursorMovesClicksByTagAndDragsIcons()
 	{
 		var click = MainSound();
 		var folders = Make("folders");
@@ -162,7 +162,7 @@ public class PcTests : GameTest
 	}
 
 	[Fact]
-	public void Job39_SettingsAppStepsVolumeSensitivityAndOption()
+	public void SettingsAppStepsVolumeSensitivityAndOption()
 	{
 		var speaker = MainSound();
 		var cursor = Ui<MouseScript>("cursor");
@@ -221,7 +221,7 @@ public class PcTests : GameTest
 	}
 
 	[Fact]
-	public void Job40_LotteryNeedsMoneyDrawsAndPaysTheAchievement()
+	public void LotteryNeedsMoneyDrawsAndPaysTheAchievement()
 	{
 		var l = Lotto();
 		Assert.True(l.TIPS_DREAM.activeSelf);
@@ -284,7 +284,7 @@ public class PcTests : GameTest
 	}
 
 	[Fact]
-	public void Job41_TeamClickerPostsKillsToTheScoreboard()
+	public void TeamClickerPostsKillsToTheScoreboard()
 	{
 		using (var server = Scoreboard("YOUR_TOKEN_HERE"))
 		{
@@ -313,7 +313,7 @@ public class PcTests : GameTest
 	}
 
 	[Fact]
-	public void Job41_RefusedTokenOrNoServerShowsTheConnectionError()
+	public void RefusedTokenOrNoServerShowsTheConnectionError()
 	{
 		const string error = "Connection error, please try later!";
 		var server = Scoreboard("another token");
@@ -346,7 +346,7 @@ public class PcTests : GameTest
 	}
 
 	[Fact]
-	public void Job42_MusicPlayerListsPlaysPausesAndSteps()
+	public void MusicPlayerListsPlaysPausesAndSteps()
 	{
 		string dir = Folder();
 		Wav(Path.Combine(dir, "Music", "a.wav"), 2);
@@ -386,7 +386,7 @@ public class PcTests : GameTest
 	[InlineData("empty")]
 	[InlineData("missing")]
 	[InlineData("notes.txt")]
-	public void Job42And43_FoldersWithoutMediaHideTheAppIcons(string folders)
+	public void FoldersWithoutMediaHideTheAppIcons(string folders)
 	{
 		string dir = Folder();
 		foreach (string sub in new[] { "Music", "Images" })
@@ -402,7 +402,7 @@ public class PcTests : GameTest
 	}
 
 	[Fact]
-	public void Job43To45_GalleryWallpaperAndMonitorPictures()
+	public void GalleryWallpaperAndMonitorPictures()
 	{
 		string dir = Folder();
 		Png(Path.Combine(dir, "Images", "a.png"), 40, 30);
@@ -458,7 +458,7 @@ public class PcTests : GameTest
 	[Theory]
 	[InlineData(0, false)]
 	[InlineData(1, true)]
-	public void Job46_NewsHeadlinesInTheSetLanguage(int language, bool russian)
+	public void NewsHeadlinesInTheSetLanguage(int language, bool russian)
 	{
 		Make("lang").AddComponent<LangManager>().Lang_status = language;
 		var n = Make("news", false).AddComponent<NEWS>();
@@ -481,7 +481,7 @@ public class PcTests : GameTest
 	}
 
 	[Fact]
-	public void Job47_TwitchFormChecksSavesConnectsAndDisconnects()
+	public void TwitchFormChecksSavesConnectsAndDisconnects()
 	{
 		Folder();
 		var t = Make("twitch", false).AddComponent<twSetup>();

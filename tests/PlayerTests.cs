@@ -5,7 +5,7 @@ using Xunit;
 public class PlayerTests : GameTest
 {
 	[Fact]
-	public void Job1_WalksSprintsTurnsAndLooksButNotWhilePaused()
+	public void WalksSprintsTurnsAndLooksButNotWhilePaused()
 	{
 		var c = Player();
 		Host.SetAxis("Vertical", 1);
@@ -29,7 +29,7 @@ public class PlayerTests : GameTest
 	}
 
 	[Fact]
-	public void Job23_PicksUpMoneyThroughTheUseRaycast()
+	public void PicksUpMoneyThroughTheUseRaycast()
 	{
 		Add<Bank>();
 		Player();
@@ -49,7 +49,7 @@ public class PlayerTests : GameTest
 	[InlineData(2.0f, 8, "mAction")]
 	[InlineData(1.0f, 0, "mAction")]
 	[InlineData(1.0f, 8, "Untagged")]
-	public void Job23_MoneyOutOfReachOffTheLayerOrUntaggedStays(float distance, int layer, string tag)
+	public void MoneyOutOfReachOffTheLayerOrUntaggedStays(float distance, int layer, string tag)
 	{
 		Add<Bank>();
 		Player();
